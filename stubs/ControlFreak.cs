@@ -1,0 +1,11 @@
+// Stand-in for Control Freak's touch input: a button reads as held while the host holds it.
+using System.Collections.Generic;
+
+public static class CFInput {
+
+    public static readonly HashSet<string> held = new HashSet<string>();
+
+    public static bool GetButton(string name) {
+        return held.Contains(name);
+    }
+}
