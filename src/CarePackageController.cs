@@ -10,6 +10,7 @@ public class CarePackageController : MonoBehaviour {
             // The integer overload of Random.Range excludes the max, so restoreHp falls in 100 to
             // 2499.
             restoreHp = Random.Range(100, 2500);
+            collider.gameObject.GetComponent<RedNeckController>().currentHp += restoreHp;
             DestroyObject(gameObject);
         }
     }

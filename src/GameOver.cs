@@ -69,9 +69,9 @@ public class GameOver : MonoBehaviour {
             Singletone<GooglePlayConnection>.instance.addEventListener("player_connected", OnPlayerConnected);
             Singletone<GooglePlayConnection>.instance.addEventListener("player_disconnected", OnPlayerDisconnected);
 
-            Singletone<GooglePlayConnection>.instance.addEventListener("achievement_updated", OnAchivementUpdated);
-            Singletone<GooglePlayConnection>.instance.addEventListener("player_loaded", OnPlayerInfoLoaded);
-            Singletone<GooglePlayConnection>.instance.addEventListener("score_submited", OnScoreSubmited);
+            Singletone<GooglePlayManager>.instance.addEventListener("achievement_updated", OnAchivementUpdated);
+            Singletone<GooglePlayManager>.instance.addEventListener("player_loaded", OnPlayerInfoLoaded);
+            Singletone<GooglePlayManager>.instance.addEventListener("score_submited", OnScoreSubmited);
 
             // A listener added after the connection was made would not see that event, so the
             // player is loaded directly.
