@@ -19,6 +19,7 @@ public abstract class GameTest {
         Time.timeScale = 1;
         AudioListener.pause = MuteButtonEvents.muted = false;
         EnemyManager.deaths = 0;
+        SpawnManager.objectTransferPool.Clear();
         CFInput.held.Clear();
         Singletone<AndroidAdMobController>.instance = new AndroidAdMobController();
         Singletone<GooglePlayConnection>.instance = new GooglePlayConnection();
@@ -35,8 +36,13 @@ public abstract class GameTest {
         return output.ToString();
     }
 
+    protected static GameObject Obj(string name) {
+
+        return Host.objects.First(g => g.name == name);
+    }
+
     protected static T Get<T>(string name) where T : Component {
 
-        return Host.objects.First(g => g.name == name).GetComponent<T>();
+        return Obj(name).GetComponent<T>();
     }
 }
