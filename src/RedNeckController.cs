@@ -7,7 +7,7 @@ using UnityEngine;
 public class RedNeckController : MonoBehaviour {
 
     public float maxHP = 2500;
-    public float currentHp = 2500;
+    public float currentHp;
     public int health;
     public bool isDead;
 
@@ -20,6 +20,11 @@ public class RedNeckController : MonoBehaviour {
 
             return transform.localScale.x < 0;
         }
+    }
+
+    void Start() {
+
+        currentHp = maxHP;
     }
 
     void Update() {
