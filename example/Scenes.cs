@@ -98,7 +98,6 @@ public static class Scenes {
 
         GameController game = Obj("Game").AddComponent<GameController>();
         game.playerPrefab = hero;
-        game.target = hero.transform;
         game.score = Obj("score text").AddComponent<GUIText>();
         game.hp = Obj("hp text").AddComponent<GUIText>();
 
@@ -141,7 +140,6 @@ public static class Scenes {
         selector.currentLevel = level;
         selector.levelGoal = goals[level - 1];
         selector.tween = Control<dfPanel>("Result Panel").gameObject.AddComponent<dfTweenVector3>();
-        selector.tween.TweenName = "SlideDown";
         selector.score = Control<dfLabel>("Result Score");
         selector.stars = new List<dfSprite>();
         for (int star = 1; star <= 3; star++) {
