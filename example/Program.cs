@@ -53,7 +53,10 @@ public static class Program {
                 return true;
             case "press":
                 CFInput.held.Add(words[1]);
-                Frames(words.Length > 2 ? int.Parse(words[2]) : 1);
+                CFInput.down.Add(words[1]);
+                Frames(1);
+                CFInput.down.Clear();
+                Frames((words.Length > 2 ? int.Parse(words[2]) : 1) - 1);
                 CFInput.held.Remove(words[1]);
                 return true;
             case "show":

@@ -16,7 +16,7 @@ public class AdMobControllerFull : MonoBehaviour {
                 // whether or not ads were initialised earlier.
                 foreach(GoogleMobileAdBanner b in Singletone<AndroidAdMobController>.instance.banners) {
 
-                    if (b.IsLoaded && b.IsOnScreen) {
+                    if (b.IsLoaded && !b.IsOnScreen) {
 
                         b.Show();
                     }

@@ -53,14 +53,15 @@ public class AdObjectController : MonoBehaviour {
             return;
         }
 
-        // This class never changes paused. Its inspector value decides whether a Pause press shows
-        // or hides the banner.
-        if (CFInput.GetButton("Pause") && !paused) {
+        // Each Pause press flips paused: the first shows the banner, the next hides it.
+        if (CFInput.GetButtonDown("Pause") && !paused) {
+            paused = true;
             if (banner.IsLoaded && !banner.IsOnScreen) {
                 banner.Show();
             }
         }
-        else if (CFInput.GetButton("Pause") && paused) {
+        else if (CFInput.GetButtonDown("Pause") && paused) {
+            paused = false;
             if (banner.IsLoaded && banner.IsOnScreen) {
                 banner.Hide();
             }

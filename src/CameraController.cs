@@ -28,19 +28,19 @@ public class CameraController : MonoBehaviour {
 
             AnimateCamera(dampTime);
 
-            if(CFInput.GetButton("Pause") && !paused) {
+            if(CFInput.GetButtonDown("Pause") && !paused) {
                 Time.timeScale = 0;
                 paused = true;
-            }else if(CFInput.GetButton("Pause") && paused) {
+            }else if(CFInput.GetButtonDown("Pause") && paused) {
                 Time.timeScale = 1;
                 paused = false;
             }
 
-            if (CFInput.GetButton("Mute") && !MuteButtonEvents.muted) {
+            if (CFInput.GetButtonDown("Mute") && !MuteButtonEvents.muted) {
                 AudioListener.pause = true;
                 MuteButtonEvents.muted = true;
             }
-            else if (CFInput.GetButton("Mute") && MuteButtonEvents.muted) {
+            else if (CFInput.GetButtonDown("Mute") && MuteButtonEvents.muted) {
                 AudioListener.pause = false;
                 MuteButtonEvents.muted = false;
             }

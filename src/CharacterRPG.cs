@@ -12,6 +12,7 @@ public class CharacterRPG : MonoBehaviour {
 	public bool thunderbolt = true;				//flag xristoyerino
 	public bool bomber = true;					//flag bomber
 	private float bombX;						//x position of the first bomb
+	private int lastDeaths;						//death count of the last check
 
 	void Update () {
 		//we've got 3 powers
@@ -99,10 +100,12 @@ public class CharacterRPG : MonoBehaviour {
 	
 	/// <summary>
 	/// A power recharges when the death count is one past a multiple of its interval, e.g. zerk at
-	/// 1, 11 and 21 kills.
+	/// 1, 11 and 21 kills. Only a new death count recharges, so a power used at 11 kills stays used.
 	/// </summary>
 	private void CalculatePowers(){
 		int temp = EnemyManager.deaths;
+		if(temp==lastDeaths) return;
+		lastDeaths = temp;
 		if(temp%10==1&&!zerk){
 			zerk=true;
 		}

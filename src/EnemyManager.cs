@@ -54,14 +54,13 @@ public class EnemyManager : MonoBehaviour {
     // Update is called once per frame
     void Update() {
 
-        // Polled every frame rather than on contact. While any collider on axeLayer lies within
+        // Polled every frame rather than on contact. While this enemy's collider lies within
         // 0.53 units of the axe, each frame with canAttack true subtracts axePower again.
-        attacked = Physics2D.OverlapCircle(axeObject.position, .53f, axeLayer);
+        attacked = Array.IndexOf(Physics2D.OverlapCircleAll(axeObject.position, .53f, axeLayer), collider2D) >= 0;
 
-        if (attacked) {
+        if (attacked || (health <= 0 && !dead)) {
 
-            // Death from lost health is registered only inside this branch, that is, on a frame
-            // when the axe overlap is true.
+            // Death from lost health, to the axe or to thunder, is registered on the next frame.
             if(health <= 0 && !dead) {
 
                 audio.PlayOneShot(deathSound);

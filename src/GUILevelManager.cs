@@ -72,7 +72,7 @@ public class GUILevelManager:MonoBehaviour
 			lvl.transform.Find("star1").gameObject.GetComponent<dfSprite>().IsVisible = true;
 			lvl.transform.Find("star2").gameObject.GetComponent<dfSprite>().IsVisible = true;
 		}
-		else if(totalScore >= thirdScore && totalScore <= 150){
+		else if(totalScore >= thirdScore && totalScore <= halfScore){
 			lvl.transform.Find("star1").gameObject.GetComponent<dfSprite>().IsVisible = true;
 		}		
 	}

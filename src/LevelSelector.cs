@@ -256,7 +256,7 @@ public class LevelSelector : MonoBehaviour {
 				stars[i].IsVisible = true;
 			}
 		}
-		else if(totalScore >= thirdScore && totalScore <= 150){
+		else if(totalScore >= thirdScore && totalScore <= halfScore){
 			stars[0].IsEnabled = true;
 			stars[0].IsVisible = true;
 		}		

@@ -112,6 +112,7 @@ namespace UnityEngine {
         public Transform transform { get { return gameObject.transform; } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
+        public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
 
         public T GetComponent<T>() where T : Component {
@@ -333,13 +334,14 @@ namespace UnityEngine {
     public static class Physics2D {
 
         /// <summary>
-        /// The first active collider on a layer of the mask whose position lies within radius.
+        /// The active colliders on a layer of the mask whose position lies within radius.
         /// </summary>
-        public static Collider2D OverlapCircle(Vector2 point, float radius, LayerMask layerMask) {
+        public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, LayerMask layerMask) {
             return Host.objects
                 .Where(g => g.activeSelf && (layerMask.value & 1 << g.layer) != 0)
                 .Select(g => g.GetComponent<Collider2D>())
-                .FirstOrDefault(c => c && Math.Sqrt(Math.Pow(c.transform.position.x - point.x, 2) + Math.Pow(c.transform.position.y - point.y, 2)) <= radius);
+                .Where(c => c && Math.Sqrt(Math.Pow(c.transform.position.x - point.x, 2) + Math.Pow(c.transform.position.y - point.y, 2)) <= radius)
+                .ToArray();
         }
     }
 

@@ -41,13 +41,13 @@ public class AdsTests : GameTest {
     }
 
     [Fact]
-    public void GameOverShowsTheBannerAndStartsTheInterstitialEachTime() {
+    public void GameOverShowsAHiddenBannerAndStartsTheInterstitialEachTime() {
 
-        string output = Run("load gameover", "load gameover");
+        string output = Run("load gameover", "load game", "load gameover");
 
         Assert.True(Banner().IsOnScreen);
         Assert.Equal(2, Regex.Matches(output, "ad banner shown").Count);
-        Assert.Equal(2, Regex.Matches(output, "interstitial ad: ca-app-pub-0000000000000000/1111111111").Count);
+        Assert.Equal(3, Regex.Matches(output, "interstitial ad: ca-app-pub-0000000000000000/1111111111").Count);
     }
 
     [Fact]

@@ -29,9 +29,9 @@ public class LevelTests : GameTest {
         Assert.Equal(0, Obj("Main Camera").transform.position.x, 2);
         Assert.Equal(2.5, Obj("Main Camera").transform.position.y, 2);
 
-        Run("press Pause");
+        Run("press Pause 2");
         Assert.Equal(0, Time.timeScale);
-        Run("press Pause", "press Mute");
+        Run("press Pause", "press Mute 2");
         Assert.Equal(1, Time.timeScale);
         Assert.True(AudioListener.pause);
         Run("press Mute");
@@ -82,6 +82,7 @@ public class LevelTests : GameTest {
 
         Run("load lvl1", "click Play", "move \"Zombie 1\" 0.5 0", "press Attack 10");
         Assert.Equal(0, Get<EnemyManager>("Zombie 1").health);
+        Assert.Equal(100, Get<EnemyManager>("Zombie 2").health);
 
         string output = Run("frames 1");
         Assert.Contains("sound: death", output);
@@ -94,14 +95,14 @@ public class LevelTests : GameTest {
     }
 
     [Fact]
-    public void AnEnemyWithoutHealthDiesOnlyInTheAxesReach() {
+    public void AnEnemyWithoutHealthDiesOutOfTheAxesReach() {
 
         Run("load lvl1", "click Play");
         Get<EnemyManager>("Zombie 1").health = 0;
         Run("frames 30");
 
-        Assert.True(Obj("Zombie 1").activeSelf);
-        Assert.Equal(0, EnemyManager.deaths);
+        Assert.False(Obj("Zombie 1").activeSelf);
+        Assert.Equal(1, EnemyManager.deaths);
     }
 
     [Fact]
@@ -148,6 +149,10 @@ public class LevelTests : GameTest {
         Run("frames 600");
         Assert.Equal(-0.7f, Obj("Hero").transform.localScale.x);
         Assert.Equal(10, Get<ShootManager>("axe").axePower);
+
+        EnemyManager.deaths = 11;
+        Run("frames 1", "click Berserk", "frames 1");
+        Assert.False(Get<CharacterRPG>("Hero").zerk);
     }
 
     [Theory]
