@@ -104,7 +104,9 @@ public class CharacterRPG : MonoBehaviour {
 	/// </summary>
 	private void CalculatePowers(){
 		int temp = EnemyManager.deaths;
-		if(temp==lastDeaths) return;
+		if(temp==lastDeaths){
+			return;
+		}
 		lastDeaths = temp;
 		if(temp%10==1&&!zerk){
 			zerk=true;
