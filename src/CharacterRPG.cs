@@ -21,14 +21,14 @@ public class CharacterRPG : MonoBehaviour {
 	public void Thunder(){
 		//thunder
 		if(thunderbolt&&Time.timeScale>0){
-			float temp = gameObject.transform.position.x;
+			float boltX = gameObject.transform.position.x;
 			audio.PlayOneShot(thunderSound);
 			// 28 bolts, one unit apart, run leftward from the hero: at x=5 they span 5 down to
 			// -22, and each is removed after one second.
 			for(int i=0;i<=27;i++){
-				GameObject thunderbolt = Instantiate(thunder,new Vector3(temp,gameObject.transform.position.y+4,gameObject.transform.position.z), Quaternion.Euler(0,0,0)) as GameObject;
-				temp--;
-				DestroyObject(thunderbolt,1);
+				GameObject bolt = Instantiate(thunder,new Vector3(boltX,gameObject.transform.position.y+4,gameObject.transform.position.z), Quaternion.identity) as GameObject;
+				boltX--;
+				DestroyObject(bolt,1);
 			}
 			thunderbolt = false;	
 		}
@@ -42,9 +42,9 @@ public class CharacterRPG : MonoBehaviour {
 			// 20 bombs, 1.5 below the hero, run from his x down to x-19, and each is removed after
 			// one second.
 			for(int i=0;i<=19;i++){
-				GameObject bomber = Instantiate(bomb,new Vector3(bombX,gameObject.transform.position.y-1.5f,gameObject.transform.position.z), Quaternion.Euler(90,0,0)) as GameObject;
+				GameObject droppedBomb = Instantiate(bomb,new Vector3(bombX,gameObject.transform.position.y-1.5f,gameObject.transform.position.z), Quaternion.Euler(90,0,0)) as GameObject;
 				bombX--;
-				DestroyObject(bomber,1);
+				DestroyObject(droppedBomb,1);
 			}
 			bomber = false;
 		}
@@ -72,7 +72,7 @@ public class CharacterRPG : MonoBehaviour {
 		}
 	}
 	private void InvokeBomber(){
-		Instantiate(bomb,new Vector3(bombX,gameObject.transform.position.y,gameObject.transform.position.z), Quaternion.Euler(0,0,0));
+		Instantiate(bomb,new Vector3(bombX,gameObject.transform.position.y,gameObject.transform.position.z), Quaternion.identity);
 	}
 	
 	//invoke the zerking
@@ -103,18 +103,18 @@ public class CharacterRPG : MonoBehaviour {
 	/// 1, 11 and 21 kills. Only a new death count recharges, so a power used at 11 kills stays used.
 	/// </summary>
 	private void CalculatePowers(){
-		int temp = EnemyManager.deaths;
-		if(temp==lastDeaths){
+		int deaths = EnemyManager.deaths;
+		if(deaths==lastDeaths){
 			return;
 		}
-		lastDeaths = temp;
-		if(temp%10==1&&!zerk){
+		lastDeaths = deaths;
+		if(deaths%10==1&&!zerk){
 			zerk=true;
 		}
-		if(temp%18==1&&!thunderbolt){
+		if(deaths%18==1&&!thunderbolt){
 			thunderbolt = true;
 		}
-		if(temp%30==1&&!bomber){
+		if(deaths%30==1&&!bomber){
 			bomber = true;
 		}
 	}
