@@ -50,7 +50,7 @@ public class LevelSelector : MonoBehaviour {
 
 
 			//create the score.
-			int finalScore = EnemyManager.deaths * 10 + ((int)collider.gameObject.GetComponent<RedNeckController>().currentHp/100);
+			finalScore = EnemyManager.deaths * 10 + ((int)collider.gameObject.GetComponent<RedNeckController>().currentHp/100);
 
 			// Only a score at least as high as the stored one is saved, so the menu keeps each
 			// level's best.
@@ -63,10 +63,6 @@ public class LevelSelector : MonoBehaviour {
 			score.Text = finalScore.ToString();
 
 
-		// The local score hides this field; copying it lets LoadNextLevel see that this level was
-		// finished.
-		this.finalScore = finalScore;
-			
 			CalculateStar(finalScore);
 
 			//play the tween animation to show the panel.
