@@ -94,7 +94,7 @@ public class EnemyManager : MonoBehaviour {
         }
         else {
 
-            movement = new Vector2(0, 0);
+            movement = Vector2.zero;
         }
     }
 
@@ -119,7 +119,7 @@ public class EnemyManager : MonoBehaviour {
                 attack = true;
                 animator.SetBool("attack", true);
 
-                rigidbody2D.velocity = new Vector2(0, 0);
+                rigidbody2D.velocity = Vector2.zero;
             }
         }
 

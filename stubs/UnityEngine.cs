@@ -181,6 +181,8 @@ namespace UnityEngine {
             this.y = y;
         }
 
+        public static Vector2 zero { get { return new Vector2(0, 0); } }
+
         public static implicit operator Vector2(Vector3 v) {
             return new Vector2(v.x, v.y);
         }
