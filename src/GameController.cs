@@ -41,14 +41,14 @@ public class GameController : MonoBehaviour {
 
             // Float percentage of maxHP, rounded. For example, 1234 of 2500 gives 49.36 and shows
             // 49%.
-            hp.text = (Math.Round(curHp * 100 / maxHp)).ToString() + "%";
+            hp.text = Math.Round(curHp * 100 / maxHp).ToString() + "%";
         }
 
         if (curHp < 1500) {
             hp.color = Color.red;
 
         }
-        else if (curHp > playerPrefab.GetComponent<RedNeckController>().maxHP) {
+        else if (curHp > maxHp) {
 
             hp.color = Color.green;
         }
