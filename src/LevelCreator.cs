@@ -38,8 +38,8 @@ public class LevelCreator : MonoBehaviour
 	
 	Vector3 RespawnOffset(float offsetx, float offsety, Transform o)
 	{
-		float y = o.transform.position.y;
-		Vector3 pos = new Vector3 (o.transform.position.x + offsetx, y + offsety, o.transform.position.z);
+		float y = o.position.y;
+		Vector3 pos = new Vector3 (o.position.x + offsetx, y + offsety, o.position.z);
 		return pos;
 	}
 	
@@ -55,16 +55,16 @@ public class LevelCreator : MonoBehaviour
 		// the pool run out.
 		if(zombies.Count >= o.GetComponent<StripeController>().spawnList.Count){
 			for(int i=0; i<o.GetComponent<StripeController>().spawnList.Count; i++){
-				zombies[0].transform.position = o.GetComponent<StripeController>().spawnList[i].gameObject.transform.position;
-				zombies[0].gameObject.SetActive(true);
+				zombies[0].transform.position = o.GetComponent<StripeController>().spawnList[i].position;
+				zombies[0].SetActive(true);
 				zombies.RemoveAt(0);
 
 			}
 		} else if(zombies.Count > 1 || zombies.Count <= o.GetComponent<StripeController>().spawnList.Count){
 			int count = zombies.Count;
 			for(int i=0; i< count; i++){
-				zombies[0].transform.position = o.GetComponent<StripeController>().spawnList[i].gameObject.transform.position;
-				zombies[0].gameObject.SetActive(true);
+				zombies[0].transform.position = o.GetComponent<StripeController>().spawnList[i].position;
+				zombies[0].SetActive(true);
 				zombies.RemoveAt(0);
 			}
 		}
